@@ -244,7 +244,7 @@ public static class Scenes {
 		Label("timerStars", 420, 445);
 		Label("bonus_text", 170, 440);
 
-		Box(Make("mud", 0, 0.5f, 60), 10, 5, 20, true);
+		Box(Make("mud", 0, 0.5f, 70), 10, 5, 40, true);
 		Box(Make("barrel", 0, 0.5f, 120), 1, 1, 1, false);
 		Box(Make("circle", 0, 0.5f, 180), 10, 5, 2, true).gameObject.AddComponent<circle>().rotatingObjects = new Transform[] { Make("ring", 0, 3, 180).transform };
 		Box(Make("finish", 0, 0.5f, 250), 10, 5, 2, true).gameObject.AddComponent<finish_level_and_stars>().open = number + 1;
