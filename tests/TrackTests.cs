@@ -82,6 +82,9 @@ public class DriveTests : Track {
 		Do(Gas + "10");
 		Assert.True(Car.position.z > 92);
 		Assert.Equal(57, car.maxSpeed);
+		for (int i = 0; i < 120; i++)
+			Press(700, 100);
+		Assert.InRange(Speed, 55, 59);
 	}
 
 	[Fact]

@@ -71,7 +71,7 @@ namespace UnityEngine {
 		public Ray ScreenPointToRay (Vector3 position) {
 			float scale = 2 * orthographicSize / Screen.height;
 			Vector3 offset = new Vector3((position.x - Screen.width / 2f) * scale, (position.y - Screen.height / 2f) * scale, 0);
-			return new Ray(transform.position + offset, new Vector3(0, 0, 1));
+			return new Ray { origin = transform.position + offset };
 		}
 	}
 

@@ -39,10 +39,7 @@ namespace UnityEngine {
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
-			GameObject gameObject = target as GameObject;
-			if (gameObject == null)
-				gameObject = ((Component)target).gameObject;
-			gameObject.transform.root.gameObject.kept = true;
+			((Component)target).transform.root.gameObject.kept = true;
 		}
 	}
 
@@ -142,7 +139,6 @@ namespace UnityEngine {
 
 		public override string name {
 			get { return owner.name; }
-			set { owner.name = value; }
 		}
 
 		public GUITexture guiTexture {
@@ -161,16 +157,8 @@ namespace UnityEngine {
 			get { return GetComponent<Rigidbody>(); }
 		}
 
-		public Renderer renderer {
-			get { return GetComponent<Renderer>(); }
-		}
-
 		public Camera camera {
 			get { return GetComponent<Camera>(); }
-		}
-
-		public Component GetComponent (Type type) {
-			return owner.GetComponent(type);
 		}
 
 		public T GetComponent<T> () where T : Component {

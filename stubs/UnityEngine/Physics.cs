@@ -53,12 +53,6 @@ namespace UnityEngine {
 
 	public struct Ray {
 		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray (Vector3 origin, Vector3 direction) {
-			this.origin = origin;
-			this.direction = direction;
-		}
 	}
 
 	public struct RaycastHit {
