@@ -185,7 +185,7 @@ public class FinishTests : Track {
 	[Fact]
 	public void FinishSavesStarsTimeOpensTheNextLevelAndPays () {
 		Load();
-		string output = Do(Gas + "30");
+		string output = Do(Gas + "35");
 		Assert.StartsWith("sound hit\nsound won\n", output);
 		Assert.Contains("open_levels: 1 -> 2\nstarsdesert_1: (none) -> 3\n", output);
 		Assert.Contains("desert_1time: (none) -> 2", output);
@@ -222,7 +222,7 @@ public class FinishTests : Track {
 		Load("mountains_1");
 		finish_level_and_stars finish = Script<finish_level_and_stars>();
 		finish.starTime3 = 10;
-		string output = Do(Gas + "30");
+		string output = Do(Gas + "35");
 		Assert.Contains("money: 5000 -> ", output);
 		Assert.DoesNotContain("open_levels", output);
 		Assert.DoesNotContain("starsmountains_1", output);
@@ -232,7 +232,7 @@ public class FinishTests : Track {
 		Load("mountains_1");
 		Script<finish_level_and_stars>().starTime2 = 10;
 		Script<finish_level_and_stars>().starTime3 = 5;
-		Assert.Contains("mountains_1time: 40 -> 2", Do(Gas + "30"));
+		Assert.Contains("mountains_1time: 40 -> 2", Do(Gas + "35"));
 		Assert.StartsWith("WON MONEY:   1050\n", Text("bonus_text").text);
 	}
 }
