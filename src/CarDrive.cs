@@ -61,6 +61,7 @@ public class CarDrive : MonoBehaviour
 			not_pause = false;
 			if (PlayerPrefs.GetInt("sound") == 1) audio.mute = true;
 
+			SetPositionY(pause, 11);
 			SetPositionY(pause_background, 0);
 			SetPositionY(resume, 0);
 			SetPositionY(restart, 0);

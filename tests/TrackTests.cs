@@ -126,6 +126,7 @@ public class PauseTests : Track {
 		Assert.Equal(1, Time.timeScale);
 		Do("focus");
 		Assert.Equal(0, Time.timeScale);
+		Assert.DoesNotContain("\npause ", "\n" + Do("show"));
 		Assert.Equal("scene desert_1\n", Do("tap restart").Replace("sound charger\n", ""));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("scene tracks\n", Do("escape", "tap exit").Replace("sound click1\n", ""));
@@ -233,7 +234,7 @@ public class FinishTests : Track {
 		Script<finish_level_and_stars>().starTime2 = 10;
 		Script<finish_level_and_stars>().starTime3 = 5;
 		Assert.Contains("mountains_1time: 40 -> 2", Do(Gas + "35"));
-		Assert.StartsWith("WON MONEY:   1050\n", Text("bonus_text").text);
+		Assert.StartsWith("WON MONEY:   1050\nBEST TIME:   0:2", Text("bonus_text").text);
 	}
 }
 

@@ -148,6 +148,7 @@ GameObject samples_arr;
 				PlayerPrefs.SetInt ("stars"+trackName, starsCount);
 			}
 			if (timer < bestTimeTrack) {
+				bestTimeTrack = timer;
 				PlayerPrefs.SetFloat (trackName + "time", timer);
 			}
 			else {
