@@ -24,7 +24,7 @@ public static class Scenes {
 		GameObject sound = new GameObject("sound");
 		sound.AddComponent<SoundDontDestroy>();
 		foreach (string name in Enum.GetNames(typeof(sample)))
-			Make(name, 0, 0, 0, sound).AddComponent<AudioSource>();
+			Make(name, 0, 0, 0, sound).AddComponent<AudioSource>().playOnAwake = name.StartsWith("music");
 		Player.AddResource("sound", sound);
 		Player.AddResource("loading", Button("loading", 0, 0, Screen.width, Screen.height).gameObject);
 		Player.AddResource("controls", Button("controls", 0, 0, Screen.width, Screen.height).gameObject);
@@ -222,6 +222,7 @@ public static class Scenes {
 		drive.CenterOfMass = Make("CenterOfMass", 0, -0.3f, 0, car).transform;
 		drive.stop1 = Make("stop1", -0.8f, 0.2f, -2, car).AddComponent<Light>();
 		drive.stop2 = Make("stop2", 0.8f, 0.2f, -2, car).AddComponent<Light>();
+		drive.stop1.enabled = drive.stop2.enabled = false;
 		drive.light1 = Make("light1", -0.8f, 0.2f, 2, car).AddComponent<Light>();
 		drive.light2 = Make("light2", 0.8f, 0.2f, 2, car).AddComponent<Light>();
 		drive.dusts = new ParticleEmitter[] { Make("dust1", -1, -0.4f, -1.3f, car).AddComponent<ParticleEmitter>(), Make("dust2", 1, -0.4f, -1.3f, car).AddComponent<ParticleEmitter>() };

@@ -94,6 +94,7 @@ public class SoundTests : Game {
 	[Fact]
 	public void MusicIsMutedWhileOffAndMovesFromOneTrackToTheOther () {
 		AudioSource music1 = GameObject.Find("music1").audio, music2 = GameObject.Find("music2").audio;
+		Assert.True(music1.isPlaying && music2.isPlaying);
 		music1.volume = music2.volume = 0.5f;
 		Do("wait 20");
 		Assert.False(music1.mute || music2.mute);

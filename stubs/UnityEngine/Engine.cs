@@ -8,7 +8,6 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 		public static float realtimeSinceStartup;
 		public static float timeSinceLevelLoad;
-		internal static float time;
 	}
 
 	public static class Screen {

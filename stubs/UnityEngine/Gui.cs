@@ -87,6 +87,12 @@ namespace UnityEngine {
 		public float volume = 1;
 		public float pitch = 1;
 		public bool isPlaying;
+		public bool playOnAwake;
+
+		internal override void Awaken () {
+			if (playOnAwake)
+				Play();
+		}
 
 		public void Play () {
 			isPlaying = true;

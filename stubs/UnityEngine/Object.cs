@@ -15,8 +15,8 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original) {
 			GameObject copy = ((GameObject)original).Clone(null);
-			foreach (MonoBehaviour script in copy.Scripts())
-				script.Wake();
+			foreach (Component component in copy.Components())
+				component.Wake();
 			return copy;
 		}
 
@@ -92,14 +92,12 @@ namespace UnityEngine {
 			return (T)GetComponent(typeof(T));
 		}
 
-		internal IEnumerable<MonoBehaviour> Scripts () {
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+		internal IEnumerable<Component> Components () {
+			List<Component> found = new List<Component>();
 			foreach (GameObject gameObject in scene)
 				if (gameObject.transform.IsPartOf(transform))
-					foreach (Component component in gameObject.components)
-						if (component is MonoBehaviour)
-							scripts.Add((MonoBehaviour)component);
-			return scripts;
+					found.AddRange(gameObject.components);
+			return found;
 		}
 
 		internal GameObject Clone (Transform parent) {
@@ -168,6 +166,18 @@ namespace UnityEngine {
 		internal Component Copy () {
 			return (Component)MemberwiseClone();
 		}
+
+		internal bool awoken;
+
+		internal void Wake () {
+			if (!awoken) {
+				awoken = true;
+				Awaken();
+			}
+		}
+
+		internal virtual void Awaken () {
+		}
 	}
 
 	public class Behaviour : Component {
@@ -175,18 +185,14 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		internal bool awoken;
 		internal bool started;
 
 		public void StartCoroutine (IEnumerator routine) {
 			Player.Resume(new Player.Routine { owner = gameObject, body = routine });
 		}
 
-		internal void Wake () {
-			if (!awoken) {
-				awoken = true;
-				Send("Awake");
-			}
+		internal override void Awaken () {
+			Send("Awake");
 		}
 
 		internal void Send (string message, params object[] args) {

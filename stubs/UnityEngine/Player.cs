@@ -10,7 +10,7 @@ namespace UnityEngine {
 		internal class Routine {
 			public GameObject owner;
 			public IEnumerator body;
-			public float due;
+			public double due;
 			public int frame;
 		}
 
@@ -18,6 +18,7 @@ namespace UnityEngine {
 		static List<Action> builders = new List<Action>();
 		static List<Routine> routines = new List<Routine>();
 		static int frameCount;
+		static double time, levelTime, realTime;
 		public static List<string> events = new List<string>();
 		public static List<string> draws = new List<string>();
 
@@ -36,7 +37,7 @@ namespace UnityEngine {
 			Resources.registered.Clear();
 			PlayerPrefs.values.Clear();
 			Time.timeScale = 1;
-			Time.time = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
+			time = levelTime = realTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
 			Application.asked = null;
 			Application.quit = false;
 			foreach (Type type in typeof(MonoBehaviour).Assembly.GetTypes())
@@ -68,11 +69,11 @@ namespace UnityEngine {
 				if (!gameObject.transform.root.gameObject.kept)
 					gameObject.Leave();
 			builders[index]();
-			foreach (MonoBehaviour script in Scripts())
-				script.Wake();
+			foreach (Component component in Object.FindObjectsOfType(typeof(Component)))
+				component.Wake();
 			Application.loadedLevel = index;
 			Application.loadedLevelName = sceneNames[index];
-			Time.timeSinceLevelLoad = 0;
+			levelTime = Time.timeSinceLevelLoad = 0;
 			events.Add("scene " + sceneNames[index]);
 		}
 
@@ -83,9 +84,11 @@ namespace UnityEngine {
 		public static void Frame (Touch[] touches, KeyCode released) {
 			frameCount++;
 			Time.deltaTime = Time.timeScale / 30f;
-			Time.time += Time.deltaTime;
-			Time.timeSinceLevelLoad += Time.deltaTime;
-			Time.realtimeSinceStartup += 1 / 30f;
+			time += Time.timeScale / 30.0;
+			levelTime += Time.timeScale / 30.0;
+			realTime += 1 / 30.0;
+			Time.timeSinceLevelLoad = (float)levelTime;
+			Time.realtimeSinceStartup = (float)realTime;
 			Input.current = touches;
 			Input.released = released;
 			foreach (MonoBehaviour script in Scripts())
@@ -98,7 +101,7 @@ namespace UnityEngine {
 				if (script.gameObject.inScene)
 					script.Send("Update");
 			foreach (Routine routine in routines.ToArray())
-				if (routine.frame < frameCount && Time.time + 0.0001f >= routine.due) {
+				if (routine.frame < frameCount && time + 0.0001 >= routine.due) {
 					routines.Remove(routine);
 					Resume(routine);
 				}
@@ -124,7 +127,7 @@ namespace UnityEngine {
 			if (!routine.owner.inScene || !routine.body.MoveNext())
 				return;
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-			routine.due = Time.time + (wait == null ? 0 : wait.seconds);
+			routine.due = time + (wait == null ? 0 : wait.seconds);
 			routine.frame = frameCount;
 			routines.Add(routine);
 		}
