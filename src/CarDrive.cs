@@ -91,7 +91,7 @@ public class CarDrive : MonoBehaviour
 	public void OnTriggerExit(Collider other)
 	{
 		if (other.name == "mud") {
-			maxSpeed = maxSpeedFreeze;
+			maxSpeed = timerSpeedEnabled ? maxSpeedFreeze+30 : maxSpeedFreeze;
 			maxReverseSpeed = maxReverseSpeedFreeze;
 		}	
 	}
@@ -214,6 +214,7 @@ public class CarDrive : MonoBehaviour
 		}
 		
 		if (!audio.isPlaying) audio.Play();
+		gas = 0;
 		foreach (Touch touch in Input.touches) {
 			Vector2 touchPos = touch.position;
 
@@ -289,7 +290,8 @@ public class CarDrive : MonoBehaviour
 					SetPositionY(this, transform.position.y+3);
 					Quaternion rotation = transform.rotation;
 					Vector3 euler = rotation.eulerAngles;
-					euler.x = 180;
+					euler.x = 0;
+					euler.z = 0;
 					rotation.eulerAngles = euler;
 					transform.rotation = rotation;
 					
@@ -486,7 +488,7 @@ public class CarDrive : MonoBehaviour
 				GameObject.Find("powerup_ends").audio.Play();
 			}
 		} else if (power == "speed" && timerSpeed && timerSpeedEnabled) {
-			maxSpeed = maxSpeedFreeze;
+			maxSpeed = maxSpeed > maxSpeedFreeze ? maxSpeedFreeze : 10;
 			timerSpeedEnabled = false;
 			timerSpeed = false;
 			if (PlayerPrefs.GetInt("powerSpeed") > 0) SetPositionY(powerSpeed, powerSpeed.transform.position.y-10);

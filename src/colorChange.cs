@@ -126,10 +126,10 @@ public class colorChange : MonoBehaviour {
 			}
 			
 			//по отдавливанию
-			if(Input.GetTouch(0).phase == TouchPhase.Ended && Input.GetTouch(0).phase != TouchPhase.Canceled){
+			if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
 				//если ничего не было сделано, если это кнопки и отдавлилось на той же кнопке
 				
-				if(color_buy.HitTest(Input.GetTouch(0).position) && colorChanged && !slidersMoved && whatButtonIsTouched == "color_buy" && PlayerPrefs.GetInt("money") - 250 >= 0){
+				if(Input.GetTouch(0).phase == TouchPhase.Ended && color_buy.HitTest(Input.GetTouch(0).position) && colorChanged && !slidersMoved && whatButtonIsTouched == "color_buy" && PlayerPrefs.GetInt("money") - 250 >= 0){
 					//раз нажата покупка, предыдущие цвета сохроняются, и возвращаются в дефолтное положение
 					if(PlayerPrefs.GetInt("sound") == 1){
 						GameObject.Find("purchase").audio.Stop();

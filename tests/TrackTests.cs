@@ -133,12 +133,27 @@ public class PauseTests : Track {
 	}
 
 	[Fact]
+	public void LettingGoOfTheGasWhilePausedLeavesNoThrottleOnResume () {
+		Load();
+		Press(700, 100, TouchPhase.Began);
+		Player.Frame(new Touch[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(700, 100) } }, KeyCode.Escape);
+		for (int i = 0; i < 30; i++)
+			Press(700, 100);
+		Press(700, 100, TouchPhase.Ended);
+		Do("escape");
+		Assert.InRange(Speed, 0, 1);
+	}
+
+	[Fact]
 	public void TurnOverCostsFiveHundredAndLiftsAndTurnsTheCar () {
 		Load();
+		Car.eulerAngles = new Vector3(0, 90, 180);
 		Assert.Equal("sound purchase\nmoney: 5000 -> 4500\n", Do("tap pause", "tap turnOver"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(3.5f, Car.position.y);
-		Assert.Equal(180, Car.eulerAngles.x);
+		Assert.Equal(0, Car.eulerAngles.x);
+		Assert.Equal(90, Car.eulerAngles.y);
+		Assert.Equal(0, Car.eulerAngles.z);
 		PlayerPrefs.SetInt("money", 499);
 		Assert.Equal("", Do("tap pause", "tap turnOver"));
 		Assert.Equal(0, Time.timeScale);
