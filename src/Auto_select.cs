@@ -17,7 +17,7 @@ public class Auto_select : MonoBehaviour
 	public GUIElement confirm_back;
 	public GUIElement confirm_true;
 	public GUIElement confirm_false;
-	private int money;
+	private int price;
 	private string confirm = string.Empty;
 	private string whatButtonIsTouched = string.Empty;
 	private Texture2D backTexture;
@@ -288,7 +288,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "lancer";
-								this.money = 25000;
+								this.price = 25000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -301,7 +301,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "camaro";
-								this.money = 70000;
+								this.price = 70000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -314,7 +314,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "gallardo";
-								this.money = 80000;
+								this.price = 80000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -327,7 +327,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "monster";
-								this.money = 35000;
+								this.price = 35000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -340,7 +340,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "btr";
-								this.money = 40000;
+								this.price = 40000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -353,7 +353,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "hummer";
-								this.money = 20000;
+								this.price = 20000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -366,7 +366,7 @@ public class Auto_select : MonoBehaviour
 									GameObject.Find("click1").audio.Play();
 								}
 								confirm = "porshe";
-								this.money = 75000;
+								this.price = 75000;
 								confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, 0, confirm_back.transform.position.z);
 								confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, 0, confirm_true.transform.position.z);
 								confirm_false.transform.position = new Vector3(confirm_false.transform.position.x, 0, confirm_false.transform.position.z);
@@ -381,7 +381,7 @@ public class Auto_select : MonoBehaviour
 							UnityEngine.Object.Instantiate(Resources.Load("loading"));
 							Application.LoadLevelAsync("menu");
 						}
-						if (confirm_true.HitTest(Input.GetTouch(0).position) && whatButtonIsTouched == "confirm_true" && PlayerPrefs.GetInt("money") - this.money >= 0)
+						if (confirm_true.HitTest(Input.GetTouch(0).position) && whatButtonIsTouched == "confirm_true" && PlayerPrefs.GetInt("money") - this.price >= 0)
 						{
 							confirm_back.transform.position = new Vector3(confirm_back.transform.position.x, -10, confirm_back.transform.position.z);
 							confirm_true.transform.position = new Vector3(confirm_true.transform.position.x, -10, confirm_true.transform.position.z);
@@ -392,7 +392,7 @@ public class Auto_select : MonoBehaviour
 								GameObject.Find("purchase").audio.Play();
 							}
 							PlayerPrefs.SetInt("open_" + confirm, 1);
-							PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") - this.money);
+							PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") - this.price);
 							UnityEngine.Object.Destroy(GameObject.Find("car_buy_" + confirm));
 						}
 						if (confirm_false.HitTest(Input.GetTouch(0).position) && whatButtonIsTouched == "confirm_false")

@@ -395,12 +395,12 @@ public class CarDrive : MonoBehaviour
 
 		if (gas == 0) foreach (WheelCollider wheel in wheelCollider) { wheel.motorTorque = 0; wheel.brakeTorque = deceleration; if (speed > maxSpeed || -speed > maxReverseSpeed) wheel.brakeTorque = brakes; }
 	
-		WheelHit wheeHit;
+		WheelHit wheelHit;
 		for (int i = 0; i < wheelTransform.Length; i++) {
-			if (wheelCollider[i].GetGroundHit(out wheeHit)) {
+			if (wheelCollider[i].GetGroundHit(out wheelHit)) {
 				wheelTransform[i].Rotate((wheelRPM[i] / 60) * 360 * Time.deltaTime, 0, 0);
 				Vector3 groundedPosition = wheelTransform[i].localPosition;
-				groundedPosition.y = wheelCollider[i].transform.InverseTransformPoint(wheeHit.point).y + wheelRadius;
+				groundedPosition.y = wheelCollider[i].transform.InverseTransformPoint(wheelHit.point).y + wheelRadius;
 				wheelTransform[i].localPosition = groundedPosition;
 			} else {
 				wheelTransform[i].Rotate((wheelRPM[i] / 60) * 360 * Time.deltaTime, 0, 0);
@@ -511,8 +511,8 @@ public class CarDrive : MonoBehaviour
 	public void OnCollisionEnter(Collision collision) 
 	{
 		if (soundIsOn == 1) {
-			string wepon = collision.collider.name;
-			if (wepon == "barrel" || wepon == "beer_crate" || wepon == "crate" || wepon == "oildrum" || wepon == "traffic_cone") {
+			string obstacle = collision.collider.name;
+			if (obstacle == "barrel" || obstacle == "beer_crate" || obstacle == "crate" || obstacle == "oildrum" || obstacle == "traffic_cone") {
 				GameObject.Find("hit").audio.Stop();
 				GameObject.Find("hit").audio.Play();
 			} else {

@@ -9,7 +9,7 @@ public class carPerformance : MonoBehaviour {
 		float brakes = 0;
 		
 		float accel = 0;
-		float engineAccel = 0;
+		float tiresBrakes = 0;
 		float tiresAccel = 0;
 		
 		int engineLevel = 0;
@@ -27,25 +27,25 @@ public class carPerformance : MonoBehaviour {
 		if(brakesLevel== 1) brakes = 0.7f; else if(brakesLevel == 2) brakes = 1.4f; else if(brakesLevel == 3) brakes = 2.1f; else if(brakesLevel == 4) brakes = 2.8f; else if(brakesLevel == 5) brakes = 3.5f;
 		
 		if(tiresLevel == 1){
-			engineAccel = 0.4f;
+			tiresBrakes = 0.4f;
 			tiresAccel = 0.4f;
 		}else if(tiresLevel == 2){
-			engineAccel = 0.8f;
+			tiresBrakes = 0.8f;
 			tiresAccel = 0.8f;
 		}else if(tiresLevel == 3){
-			engineAccel = 1.2f;
+			tiresBrakes = 1.2f;
 			tiresAccel = 1.2f;
 		}else if(tiresLevel == 4){
-			engineAccel = 1.6f;
+			tiresBrakes = 1.6f;
 			tiresAccel = 1.6f;
 		}else if(tiresLevel == 5){
-			engineAccel = 2f;
+			tiresBrakes = 2f;
 			tiresAccel = 2f;
 		}
 		
 		PlayerPrefs.SetFloat("speed"+car, speed);
 		PlayerPrefs.SetFloat("accelerate"+car, accel + tiresAccel);
-		PlayerPrefs.SetFloat("brakes"+car, brakes + engineAccel);
+		PlayerPrefs.SetFloat("brakes"+car, brakes + tiresBrakes);
 	}
 
 }

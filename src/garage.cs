@@ -6,7 +6,7 @@ public class garage : MonoBehaviour {
 	public GUIElement back;
 	public GUIElement store;
 	
-	private bool lookArround;
+	private bool lookAround;
 	private static GameObject car;
 	private int scrW;
 	private float touchPosStartX;
@@ -64,7 +64,7 @@ public class garage : MonoBehaviour {
 		if (Input.touchCount > 0){
 			if (Input.GetTouch(0).phase == TouchPhase.Began){
 				if (Input.GetTouch(0).position.x > scrW*15/100 && Input.GetTouch(0).position.x < scrW*75/100){
-					lookArround = true;
+					lookAround = true;
 					touchPosStartX = Input.GetTouch(0).position.x;
 					touchPosStartY = Input.GetTouch(0).position.y;
 				}
@@ -86,7 +86,7 @@ public class garage : MonoBehaviour {
 				}
 			}
 			if (Input.GetTouch(0).phase == TouchPhase.Ended){
-				lookArround = false;
+				lookAround = false;
 				if (back.HitTest (Input.GetTouch(0).position) && whatButtonIsTouched == "back"){
 					HideAllTextures ();
 					Instantiate (Resources.Load("loading"));
@@ -113,7 +113,7 @@ public class garage : MonoBehaviour {
 				store.guiTexture.texture = storeTexture;
 				multiplayer.guiTexture.texture = multiplayerTexture;
 			}
-			if (lookArround)
+			if (lookAround)
 			if (Input.GetTouch(0).phase == TouchPhase.Moved){
 				scrollZ = (Input.GetTouch(0).position.x - touchPosStartX)/20;
 				scrollY = (Input.GetTouch(0).position.y - touchPosStartY)/20;

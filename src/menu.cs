@@ -20,8 +20,8 @@ public class menu : MonoBehaviour {
 	void Awake () {
 		if (GameObject.Find("sound") == null)
 		{
-			Object bullet = Instantiate (Resources.Load ("sound"));
-			bullet.name = "sound";
+			Object soundObject = Instantiate (Resources.Load ("sound"));
+			soundObject.name = "sound";
 		}
 	}
 	

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class money : MonoBehaviour 
 {
-	bool bn = true;
+	bool refresh = true;
 	
 	void Start () 
 	{
@@ -13,10 +13,10 @@ public class money : MonoBehaviour
 
 	void Update () 
 	{
-		if (bn)
+		if (refresh)
 		{
 			StartCoroutine(Money());
-			bn = false;
+			refresh = false;
 		}
 	}
 	
@@ -24,6 +24,6 @@ public class money : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		guiText.text = PlayerPrefs.GetInt("money").ToString();
-		bn = true;
+		refresh = true;
 	}
 }

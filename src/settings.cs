@@ -206,8 +206,8 @@ public class settings : MonoBehaviour {
         }
         if (Input.GetTouch(0).phase == TouchPhase.Ended){
           if (back.HitTest(Input.GetTouch(0).position) && whatButtonIsTouched == "back") {
-            foreach (GUITexture ua in FindObjectsOfType(typeof(GUITexture))) {
-              SetY(ua, 100);
+            foreach (GUITexture item in FindObjectsOfType(typeof(GUITexture))) {
+              SetY(item, 100);
             }
             Instantiate(Resources.Load("loading"));
             Application.LoadLevelAsync("menu");                        
@@ -221,8 +221,8 @@ public class settings : MonoBehaviour {
           GameObject.Find("click1").audio.Stop();
           GameObject.Find("click1").audio.Play();
         }
-        foreach (GUITexture ub in FindObjectsOfType(typeof(GUITexture))) {
-          SetY(ub, 100);
+        foreach (GUITexture item in FindObjectsOfType(typeof(GUITexture))) {
+          SetY(item, 100);
         }
         Instantiate(Resources.Load("loading"));
         Application.LoadLevelAsync("menu");

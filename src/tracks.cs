@@ -126,16 +126,16 @@ public class tracks : MonoBehaviour {
 
 
 //экран загрузки
-public void  Loading (string w)
+public void  Loading (string screen)
 {
-	foreach (GUITexture x in FindObjectsOfType(typeof(GUITexture)))
+	foreach (GUITexture item in FindObjectsOfType(typeof(GUITexture)))
 	{
 		int temp=100;
-		var newPosYG = x.transform.position;
+		var newPosYG = item.transform.position;
 			newPosYG.y = temp;
-		x.transform.position = newPosYG;
+		item.transform.position = newPosYG;
 	}
-	Instantiate(Resources.Load(w));
+	Instantiate(Resources.Load(screen));
 	
 }
 
