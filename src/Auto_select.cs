@@ -72,7 +72,7 @@ public class Auto_select : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(GameObject.Find("car_buy_porshe"));
 		}
-		System.String car = PlayerPrefs.GetString("car");
+		string car = PlayerPrefs.GetString("car");
 		if (car == "lancer")
 		{
 			scroll_to = 10;

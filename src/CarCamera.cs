@@ -58,7 +58,7 @@ public class CarCamera : MonoBehaviour
 		if (speedometer_on != 0) {
 			resume = (GUITexture)GameObject.Find ("resume").GetComponent (typeof(GUITexture));
 			pointerSp = (GUITexture)GameObject.Find ("pointerSpeed").GetComponent (typeof(GUITexture));
-			pointer = (Texture2D)(Resources.Load ("pointer") as Texture);
+			pointer = Resources.Load ("pointer") as Texture2D;
 			pointerR = (GUITexture)GameObject.Find ("pointerRPM").GetComponent (typeof(GUITexture));
 			sizeSpeed = new Vector2 (pointerSp.guiTexture.pixelInset.width, pointerSp.guiTexture.pixelInset.height);
 			posSpeed = new Vector2 (pointerSp.guiTexture.pixelInset.x, pointerSp.guiTexture.pixelInset.y);
@@ -121,11 +121,11 @@ public class CarCamera : MonoBehaviour
 
 			Matrix4x4 backupMatrix = GUI.matrix;
 			GUIUtility.RotateAroundPivot (angleSpeed, pivotSpeed);
-			GUI.DrawTexture (rectSpeed, (Texture2D)pointer);
+			GUI.DrawTexture (rectSpeed, pointer);
 			GUI.matrix = backupMatrix;
 
 			GUIUtility.RotateAroundPivot (angleRPM, pivotRPM);
-			GUI.DrawTexture (rectRPM, (Texture2D)pointer);
+			GUI.DrawTexture (rectRPM, pointer);
 			GUI.matrix = backupMatrix;
 		}
 	}

@@ -220,33 +220,33 @@ public class CarDrive : MonoBehaviour
 
 			if (touch.phase == TouchPhase.Began) 
 			{
-				if (turnOver.HitTest((Vector3) touch.position)) {
+				if (turnOver.HitTest(touch.position)) {
 					whatButtonIsTouched = "turnOver";
 					turnOver.guiTexture.texture = turnOverTextureActive;
 				}
-				if (pause.HitTest((Vector3) touch.position)) {
+				if (pause.HitTest(touch.position)) {
 					whatButtonIsTouched = "pause";
 					pause.guiTexture.texture = pauseTextureActive;
 				}
-				if (restart.HitTest((Vector3) touch.position)) { 
+				if (restart.HitTest(touch.position)) { 
 					whatButtonIsTouched = "restart";
 					restart.guiTexture.texture = restartTextureActive;
 				}
-				if (resume.HitTest((Vector3) touch.position)) { 
+				if (resume.HitTest(touch.position)) { 
 					whatButtonIsTouched = "resume";
 					resume.guiTexture.texture = resumeTextureActive;
 				}
-				if (exit.HitTest((Vector3) touch.position)) { 
+				if (exit.HitTest(touch.position)) { 
 					whatButtonIsTouched = "exit";
 					exit.guiTexture.texture = exitTextureActive;
 				}
-				if (powerGas.HitTest((Vector3) touch.position)) whatButtonIsTouched = "powerGas";
-				if (powerSpeed.HitTest((Vector3) touch.position)) whatButtonIsTouched = "powerSpeed";
-				if (powerBrakes.HitTest((Vector3) touch.position)) whatButtonIsTouched = "powerBrakes";
+				if (powerGas.HitTest(touch.position)) whatButtonIsTouched = "powerGas";
+				if (powerSpeed.HitTest(touch.position)) whatButtonIsTouched = "powerSpeed";
+				if (powerBrakes.HitTest(touch.position)) whatButtonIsTouched = "powerBrakes";
 			}
 			if (touch.phase == TouchPhase.Ended) 
 			{
-				if (pause.HitTest((Vector3) touch.position) && whatButtonIsTouched == "pause") {
+				if (pause.HitTest(touch.position) && whatButtonIsTouched == "pause") {
 					Time.timeScale = 0;
 					not_pause = false;
 					if (soundIsOn == 1) audio.mute = true;
@@ -265,7 +265,7 @@ public class CarDrive : MonoBehaviour
 					if (speedometer_on != 0) SetPositionY(speedometer, 10);
 				}
 
-				if (turnOver.HitTest((Vector3) touch.position) && whatButtonIsTouched == "turnOver" && PlayerPrefs.GetInt("money") >= 500) {
+				if (turnOver.HitTest(touch.position) && whatButtonIsTouched == "turnOver" && PlayerPrefs.GetInt("money") >= 500) {
 					if (soundIsOn == 1) {
 						GameObject.Find("purchase").audio.Stop();
 						GameObject.Find("purchase").audio.Play();
@@ -298,7 +298,7 @@ public class CarDrive : MonoBehaviour
 					PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money")-500);
 				} 
 
-				if (resume.HitTest((Vector3) touch.position) && whatButtonIsTouched == "resume") {
+				if (resume.HitTest(touch.position) && whatButtonIsTouched == "resume") {
 					Time.timeScale = 1;
 					not_pause = true;
 					if (soundIsOn == 1) audio.mute = false;
@@ -317,14 +317,14 @@ public class CarDrive : MonoBehaviour
 					if (speedometer_on != 0) SetPositionY(speedometer, 0);
 				} 
 
-				if (restart.HitTest((Vector3) touch.position) && whatButtonIsTouched == "restart") { 
+				if (restart.HitTest(touch.position) && whatButtonIsTouched == "restart") { 
 					Time.timeScale = 1;
 					foreach (GUITexture item in FindObjectsOfType(typeof(GUITexture))) SetPositionY(item, 100);
 					Instantiate(Resources.Load("controls"));
 					Application.LoadLevelAsync(Application.loadedLevel);
 				}
 
-				if (exit.HitTest((Vector3) touch.position) && whatButtonIsTouched == "exit") {
+				if (exit.HitTest(touch.position) && whatButtonIsTouched == "exit") {
 					if (musicIsOn == 1) {
 						GameObject.Find("music1").audio.mute = false;
 						GameObject.Find("music2").audio.mute = false;
@@ -335,17 +335,17 @@ public class CarDrive : MonoBehaviour
 					Application.LoadLevelAsync("tracks");
 				}
 
-				if (!timerGas && PlayerPrefs.GetInt("powerGas") > 0 && powerGas.HitTest((Vector3) touch.position) && whatButtonIsTouched == "powerGas") {
+				if (!timerGas && PlayerPrefs.GetInt("powerGas") > 0 && powerGas.HitTest(touch.position) && whatButtonIsTouched == "powerGas") {
 					PlayerPrefs.SetInt("powerGas", PlayerPrefs.GetInt("powerGas")-1);
 					timerGas = true;
 					StartCoroutine(PowerTimer(powerGasLevel, "gas"));
 				}
-				if (!timerSpeed && PlayerPrefs.GetInt("powerSpeed") > 0 && powerSpeed.HitTest((Vector3) touch.position) && whatButtonIsTouched == "powerSpeed") {
+				if (!timerSpeed && PlayerPrefs.GetInt("powerSpeed") > 0 && powerSpeed.HitTest(touch.position) && whatButtonIsTouched == "powerSpeed") {
 					PlayerPrefs.SetInt("powerSpeed", PlayerPrefs.GetInt("powerSpeed")-1);
 					timerSpeed = true;
 					StartCoroutine(PowerTimer(powerSpeedLevel, "speed"));
 				}
-				if (!timerBrakes && PlayerPrefs.GetInt("powerBrakes") > 0 && powerBrakes.HitTest((Vector3) touch.position) && whatButtonIsTouched == "powerBrakes") {
+				if (!timerBrakes && PlayerPrefs.GetInt("powerBrakes") > 0 && powerBrakes.HitTest(touch.position) && whatButtonIsTouched == "powerBrakes") {
 					PlayerPrefs.SetInt("powerBrakes", PlayerPrefs.GetInt("powerBrakes")-1);
 					timerBrakes = true;
 					StartCoroutine(PowerTimer(powerBrakesLevel, "brakes"));

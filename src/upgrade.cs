@@ -95,8 +95,8 @@ public class upgrade : MonoBehaviour
 		if(PlayerPrefs.GetInt("default_settings"+car) == 0)
 		{
 			PlayerPrefs.SetInt("default_settings"+car,1);
-			PlayerPrefs.SetFloat("speed"+car,0*0);
-			PlayerPrefs.SetFloat("accelerate"+car,0*0);
+			PlayerPrefs.SetFloat("speed"+car,0);
+			PlayerPrefs.SetFloat("accelerate"+car,0);
 			PlayerPrefs.SetFloat("brakes"+car,0);
 			PlayerPrefs.SetInt("engine_level"+car,0);
 			PlayerPrefs.SetInt("gearbox_level"+car,0);
@@ -174,37 +174,37 @@ public class upgrade : MonoBehaviour
 					if(engine_buy.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "engine_buy";
-						engine_buy.guiTexture.texture = buyTextureActive as Texture;
+						engine_buy.guiTexture.texture = buyTextureActive;
 					}
 					
 					if(gearbox_buy.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "gearbox_buy";
-						gearbox_buy.guiTexture.texture = buyTextureActive as Texture;
+						gearbox_buy.guiTexture.texture = buyTextureActive;
 					}
 				
 					if(brakes_buy.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "brakes_buy";
-						brakes_buy.guiTexture.texture = buyTextureActive as Texture;
+						brakes_buy.guiTexture.texture = buyTextureActive;
 					}
 					
 					if(tires_buy.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "tires_buy";
-						tires_buy.guiTexture.texture = buyTextureActive as Texture;
+						tires_buy.guiTexture.texture = buyTextureActive;
 					}
 					
 					if(confirm_true.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "confirm_true";
-						confirm_true.guiTexture.texture = confirm_trueTextureActive as Texture;
+						confirm_true.guiTexture.texture = confirm_trueTextureActive;
 					}
 					
 					if(confirm_false.HitTest(Input.GetTouch(0).position))
 					{
 						whatButtonIsTouched = "confirm_false";
-						confirm_false.guiTexture.texture = confirm_falseTextureActive as Texture;
+						confirm_false.guiTexture.texture = confirm_falseTextureActive;
 					}
 				}
 				
@@ -261,13 +261,13 @@ public class upgrade : MonoBehaviour
 						}
 					}
 					whatButtonIsTouched = String.Empty;
-					engine_buy.guiTexture.texture = buyTexture as Texture;
-					gearbox_buy.guiTexture.texture = buyTexture as Texture;
-					brakes_buy.guiTexture.texture = buyTexture as Texture;
-					tires_buy.guiTexture.texture = buyTexture as Texture;
+					engine_buy.guiTexture.texture = buyTexture;
+					gearbox_buy.guiTexture.texture = buyTexture;
+					brakes_buy.guiTexture.texture = buyTexture;
+					tires_buy.guiTexture.texture = buyTexture;
 					
-					confirm_true.guiTexture.texture = confirm_trueTexture as Texture;
-					confirm_false.guiTexture.texture = confirm_falseTexture as Texture;
+					confirm_true.guiTexture.texture = confirm_trueTexture;
+					confirm_false.guiTexture.texture = confirm_falseTexture;
 				}
 			}
 			if(confirm == true)
