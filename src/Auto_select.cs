@@ -414,8 +414,7 @@ public class Auto_select : MonoBehaviour
 			if (Input.GetTouch(0).phase == TouchPhase.Ended)
 			{
 				tap = false;
-				float delta;
-				delta = transform.position.x - cam_pos_x;
+				float delta = transform.position.x - cam_pos_x;
 				cam_pos_x = transform.position.x;
 				if (!(delta <= 1))
 				{
@@ -515,8 +514,6 @@ public class Auto_select : MonoBehaviour
 	
 	public virtual void  Scrolling(float x)
 	{
-		float start;
-		start = transform.position.x;
-		transform.position = new Vector3(Mathf.Lerp(start, x, 5 * Time.deltaTime), transform.position.y, transform.position.z);
+		transform.position = new Vector3(Mathf.Lerp(transform.position.x, x, 5 * Time.deltaTime), transform.position.y, transform.position.z);
 	}
 }

@@ -89,28 +89,24 @@ public class CarCamera : MonoBehaviour
 
 		cam_y = transform.position.y + yPosOff;
 		cam_z = transform.position.z;
-		float camPosX = Mathf.Lerp (cam.transform.position.x, cam_x + speed / 8, 3 * Time.deltaTime);
 		Vector3 pX = cam.transform.position;
-		pX.x = camPosX;
+		pX.x = Mathf.Lerp (cam.transform.position.x, cam_x + speed / 8, 3 * Time.deltaTime);
 		cam.transform.position = pX;
-		float camPosY = Mathf.Lerp (cam.transform.position.y, cam_y + speed / 15, 5 * Time.deltaTime);
 		Vector3 pY = cam.transform.position;
-		pY.y = camPosY;
+		pY.y = Mathf.Lerp (cam.transform.position.y, cam_y + speed / 15, 5 * Time.deltaTime);
 		cam.transform.position = pY;
 		Vector3 pZ = cam.transform.position;
 		pZ.z = cam_z;
 		cam.transform.position = pZ;
 
-		float camRotY = Mathf.Lerp (cam.transform.rotation.eulerAngles.y, speed / 3 + 270, 3 * Time.deltaTime);
 		Quaternion qY = cam.transform.rotation;
 		Vector3 eY = qY.eulerAngles;
-		eY.y = camRotY;
+		eY.y = Mathf.Lerp (cam.transform.rotation.eulerAngles.y, speed / 3 + 270, 3 * Time.deltaTime);
 		qY.eulerAngles = eY;
 		cam.transform.rotation = qY;
-		float camRotX = Mathf.Lerp (cam.transform.rotation.eulerAngles.x, speed / 10 + 15, 3 * Time.deltaTime);
 		Quaternion qX = cam.transform.rotation;
 		Vector3 eX = qX.eulerAngles;
-		eX.x = camRotX;
+		eX.x = Mathf.Lerp (cam.transform.rotation.eulerAngles.x, speed / 10 + 15, 3 * Time.deltaTime);
 		qX.eulerAngles = eX;
 		cam.transform.rotation = qX;
 	}

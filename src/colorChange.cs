@@ -31,48 +31,40 @@ public class colorChange : MonoBehaviour {
 		color_buyTexture = (Texture2D)color_buy.guiTexture.texture;
 		carName = PlayerPrefs.GetString("car");
 		
-		int screenW = Screen.width * 18 / 100;
 		Rect backgroundInset = colorBackground.pixelInset;
-		backgroundInset.width = screenW;
+		backgroundInset.width = Screen.width * 18 / 100;
 		colorBackground.pixelInset = backgroundInset;
 		
-		int screenH = Screen.height * 70 / 100;
 		backgroundInset = colorBackground.pixelInset;
-		backgroundInset.height = screenH;
+		backgroundInset.height = Screen.height * 70 / 100;
 		colorBackground.pixelInset = backgroundInset;
 		
 		//X-pos
-		float screenX = Screen.width * 108.5f / 100 - colorBackground.guiTexture.pixelInset.width/2;
 		backgroundInset = colorBackground.pixelInset;
-		backgroundInset.x = screenX;
+		backgroundInset.x = Screen.width * 108.5f / 100 - colorBackground.guiTexture.pixelInset.width/2;
 		colorBackground.pixelInset = backgroundInset;
 		
 		//Y-pos
-		float screenY = Screen.height*60/100 - colorBackground.guiTexture.pixelInset.height/2;
 		backgroundInset = colorBackground.pixelInset;
-		backgroundInset.y = screenY;
+		backgroundInset.y = Screen.height*60/100 - colorBackground.guiTexture.pixelInset.height/2;
 		colorBackground.pixelInset = backgroundInset;
 		
 		Ymax = Screen.height*86/100;
 		Ymin = Screen.height*28/100;
 		
 		Rect sliderInset;
-		float posR = PlayerPrefs.GetFloat("R"+carName)*(Ymax-Ymin)+Ymin;
 		sliderInset = R.pixelInset;
-		sliderInset.y = posR;
+		sliderInset.y = PlayerPrefs.GetFloat("R"+carName)*(Ymax-Ymin)+Ymin;
 		R.pixelInset = sliderInset;
-		float posG = PlayerPrefs.GetFloat("G"+carName)*(Ymax-Ymin)+Ymin;
 		sliderInset = G.pixelInset;
-		sliderInset.y = posG;
+		sliderInset.y = PlayerPrefs.GetFloat("G"+carName)*(Ymax-Ymin)+Ymin;
 		G.pixelInset = sliderInset;
-		float posB = PlayerPrefs.GetFloat("B"+carName)*(Ymax-Ymin)+Ymin;
 		sliderInset = B.pixelInset;
-		sliderInset.y = posB;
+		sliderInset.y = PlayerPrefs.GetFloat("B"+carName)*(Ymax-Ymin)+Ymin;
 		B.pixelInset = sliderInset;
 		
-		int posbuyY = 10;
 		Vector3 buyPosition = color_buy.transform.position;
-		buyPosition.y = posbuyY;
+		buyPosition.y = 10;
 		color_buy.transform.position = buyPosition;
 		
 		samples_arr = GameObject.Find("sound");
@@ -93,27 +85,24 @@ public class colorChange : MonoBehaviour {
 					slidersMoved = true;
 					colorChanged = true;
 					
-					int posbuyY = 0;
 					buyPosition = color_buy.transform.position;
-					buyPosition.y = posbuyY;
+					buyPosition.y = 0;
 					color_buy.transform.position = buyPosition;
 				}else if(G.HitTest(Input.GetTouch(0).position)){
 					setColor = "G";
 					slidersMoved = true;
 					colorChanged = true;
 					
-					int posbuyY1 = 0;
 					buyPosition = color_buy.transform.position;
-					buyPosition.y = posbuyY1;
+					buyPosition.y = 0;
 					color_buy.transform.position = buyPosition;
 				}else if(B.HitTest(Input.GetTouch(0).position)){
 					setColor = "B";
 					slidersMoved = true;
 					colorChanged = true;
 					
-					int posbuyY2 = 0;
 					buyPosition = color_buy.transform.position;
-					buyPosition.y = posbuyY2;
+					buyPosition.y = 0;
 					color_buy.transform.position = buyPosition;
 				}
 				
@@ -139,9 +128,8 @@ public class colorChange : MonoBehaviour {
 					PlayerPrefs.SetFloat("R"+carName, (R.pixelInset.y-Ymin)/(Ymax-Ymin));
 					PlayerPrefs.SetFloat("G"+carName, (G.pixelInset.y-Ymin)/(Ymax-Ymin));
 					PlayerPrefs.SetFloat("B"+carName, (B.pixelInset.y-Ymin)/(Ymax-Ymin));
-					int posbuyY = 10;
 					buyPosition = color_buy.transform.position;
-					buyPosition.y = posbuyY;
+					buyPosition.y = 10;
 					color_buy.transform.position = buyPosition;
 				}
 				

@@ -36,10 +36,8 @@ public class colorSlide : MonoBehaviour {
 	}
 	
 	public virtual void Scrolling (float x){
-		float desiredPostion = colorSlider.pixelInset.x;
-		float positionX = Mathf.Lerp (desiredPostion, x, 0.25f);
 		Rect sliderInset = colorSlider.pixelInset;
-		sliderInset.x = positionX;
+		sliderInset.x = Mathf.Lerp (colorSlider.pixelInset.x, x, 0.25f);
 		colorSlider.pixelInset = sliderInset;
 	}
 	

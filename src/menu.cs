@@ -218,9 +218,8 @@ public class menu : MonoBehaviour {
 			}
 			else
 			{
-				float resPos = Mathf.MoveTowards (guiTexture.pixelInset.y, posGearY, 5);
 				Rect pixelInset = guiTexture.pixelInset;
-				pixelInset.y = resPos;
+				pixelInset.y = Mathf.MoveTowards (guiTexture.pixelInset.y, posGearY, 5);
 				guiTexture.pixelInset = pixelInset;
 			}
 		}
@@ -245,7 +244,7 @@ public class menu : MonoBehaviour {
 					GUITextures[i].transform.position = position;
 				}
 	
-				Object bullet = Instantiate (Resources.Load ("loading"));
+				Instantiate (Resources.Load ("loading"));
 				
 				if (money_cheat == 5) {
 					PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 20000);
@@ -269,7 +268,7 @@ public class menu : MonoBehaviour {
 					GUITextures[i].transform.position = position;
 				}
 				
-				Object bullet = Instantiate (Resources.Load ("loading"));
+				Instantiate (Resources.Load ("loading"));
 				
 				if (money_cheat == 3)
 					money_cheat++;
@@ -287,9 +286,8 @@ public class menu : MonoBehaviour {
 			}
 			
 			else {
-				float resPos = Mathf.Lerp (guiTexture.pixelInset.x, posGearX, 0.1f);
 				Rect pixelInset = guiTexture.pixelInset;
-				pixelInset.x = resPos;
+				pixelInset.x = Mathf.Lerp (guiTexture.pixelInset.x, posGearX, 0.1f);
 				guiTexture.pixelInset = pixelInset;
 			}
 		}

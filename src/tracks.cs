@@ -30,24 +30,21 @@ public class tracks : MonoBehaviour {
 			
 			if(i>14)
 			{
-				var temp = levels[i].guiTexture.pixelInset.x + screenWidth;
-				var rect1 = levels[i].guiTexture.pixelInset;	
-				rect1.x = temp;
-				levels[i].guiTexture.pixelInset = rect1;
+				var levelInset = levels[i].guiTexture.pixelInset;	
+				levelInset.x += screenWidth;
+				levels[i].guiTexture.pixelInset = levelInset;
 				
-				var temp2 = starsLevels[i].guiTexture.pixelInset.x + screenWidth;
- 				var rect2 = starsLevels[i].guiTexture.pixelInset;	
-				rect2.x = temp2;
-				starsLevels[i].guiTexture.pixelInset = rect2;
+				var starsInset = starsLevels[i].guiTexture.pixelInset;	
+				starsInset.x += screenWidth;
+				starsLevels[i].guiTexture.pixelInset = starsInset;
 			}
 			
 			if(i>(open_levels)&&levels[i]!=levels[0])
 			{
 				levels[i].guiTexture.texture=Resources.Load("not_open") as Texture;
-				int newPosYz=10;
-				var temp3=starsLevels[i].transform.position;
-					temp3.y=newPosYz;
-				starsLevels[i].transform.position = temp3;
+				var position=starsLevels[i].transform.position;
+				position.y=10;
+				starsLevels[i].transform.position = position;
 			}
 				
 				//звезды
@@ -130,10 +127,9 @@ public void  Loading (string screen)
 {
 	foreach (GUITexture item in FindObjectsOfType(typeof(GUITexture)))
 	{
-		int temp=100;
-		var newPosYG = item.transform.position;
-			newPosYG.y = temp;
-		item.transform.position = newPosYG;
+		var position = item.transform.position;
+		position.y = 100;
+		item.transform.position = position;
 	}
 	Instantiate(Resources.Load(screen));
 	
@@ -145,10 +141,9 @@ public void  Update (){
 	if(!isMove)
 		for(var i=0;i<scrollTouch.Length;i++)
 		{
-			var temp = Mathf.Lerp(scrollTouch[i].position.x,toPos,5*Time.deltaTime);
-			var newPosYXx = scrollTouch[i].position;
-			newPosYXx.x = temp;
-			scrollTouch[i].position = newPosYXx;
+			var position = scrollTouch[i].position;
+			position.x = Mathf.Lerp(scrollTouch[i].position.x,toPos,5*Time.deltaTime);
+			scrollTouch[i].position = position;
 		}
 		
 		
@@ -178,10 +173,9 @@ public void  Update (){
 				
 				for(int i=0;i<scrollTouch.Length;i++)
 				{
-				float temp=((Input.GetTouch(0).position.x-beginPos)/screenWidth)+beginTransformPos;
-				var newPosYXXxxXX = scrollTouch[i].position;
-					newPosYXXxxXX.x = temp;
-				scrollTouch[i].position = newPosYXXxxXX; 
+				var position = scrollTouch[i].position;
+				position.x = ((Input.GetTouch(0).position.x-beginPos)/screenWidth)+beginTransformPos;
+				scrollTouch[i].position = position; 
 					
 				}
 

@@ -25,31 +25,26 @@ public class upgrade_slide : MonoBehaviour
 		screenWidth = Screen.width;
 		screenHeight = Screen.height;
 		
-		float butW = screenWidth*buttonWidth/100;
 		Rect inset = guiTexture.pixelInset;
-		inset.width = butW;
+		inset.width = screenWidth*buttonWidth/100;
 		guiTexture.pixelInset = inset;
 				
 		if(deltaWidthHeight != 0)
 		{
-				float butH = guiTexture.pixelInset.width /deltaWidthHeight;
 				inset = guiTexture.pixelInset;
-				inset.height = butH;
+				inset.height = guiTexture.pixelInset.width /deltaWidthHeight;
 				guiTexture.pixelInset = inset;
 		}else
 		{
-				float butH = guiTexture.pixelInset.width;
 				inset = guiTexture.pixelInset;
-				inset.height = butH;
+				inset.height = guiTexture.pixelInset.width;
 				guiTexture.pixelInset = inset;
 		}
-		float posY = screenHeight/2 - guiTexture.pixelInset.height/2;
 		inset = guiTexture.pixelInset;
-		inset.y = posY;
+		inset.y = screenHeight/2 - guiTexture.pixelInset.height/2;
 		guiTexture.pixelInset = inset;
-		int posX = 0;
 		inset = guiTexture.pixelInset;
-		inset.x = posX;
+		inset.x = 0;
 		guiTexture.pixelInset = inset;
 		
 		scroll = 0;
@@ -83,15 +78,13 @@ public class upgrade_slide : MonoBehaviour
 
 			if ( Input.GetTouch(0).phase == TouchPhase.Moved && scroll_tuning == true)
 			{
-				float touchX = Input.GetTouch(0).position.x;
 				Rect touchInset = guiTexture.pixelInset;
-				touchInset.x = touchX;
+				touchInset.x = Input.GetTouch(0).position.x;
 				guiTexture.pixelInset = touchInset;
 				
 				//тут нужно передвинуть сам экран
-				float x = guiTexture.pixelInset.x - upgrade_back.guiTexture.pixelInset.width ;	
 				Rect backInset = upgrade_back.guiTexture.pixelInset;
-				backInset.x = x;
+				backInset.x = guiTexture.pixelInset.x - upgrade_back.guiTexture.pixelInset.width;
 				upgrade_back.guiTexture.pixelInset = backInset;
 
 				//сам экран передвинулся, теперь ко всем кнопкам прибавить позицию левой границы экрана
@@ -99,16 +92,14 @@ public class upgrade_slide : MonoBehaviour
 					for (var i=0; i < buttons.Length; i++) 
 						{
 						
-							float posX = positions_buttons[i] + upgrade_back.guiTexture.pixelInset.x;
 							Rect buttonInset = buttons[i].guiTexture.pixelInset;
-							buttonInset.x = posX;
+							buttonInset.x = positions_buttons[i] + upgrade_back.guiTexture.pixelInset.x;
 							buttons[i].guiTexture.pixelInset = buttonInset;
 						}
 					for (var j=0; j < prices.Length; j++) 
 						{
-							float posX = positions_prices[j] + upgrade_back.guiTexture.pixelInset.x;
 							Vector2 priceOffset = prices[j].guiText.pixelOffset;
-							priceOffset.x = posX;
+							priceOffset.x = positions_prices[j] + upgrade_back.guiTexture.pixelInset.x;
 							prices[j].guiText.pixelOffset = priceOffset;
 						}
 			}
@@ -121,34 +112,29 @@ public class upgrade_slide : MonoBehaviour
 		if(scroll_tuning == false)	
 			Scrolling(scroll);
 		
-		float backX = guiTexture.pixelInset.x - upgrade_back.guiTexture.pixelInset.width;
 		Rect fixedBackInset = upgrade_back.guiTexture.pixelInset;
-		fixedBackInset.x = backX;
+		fixedBackInset.x = guiTexture.pixelInset.x - upgrade_back.guiTexture.pixelInset.width;
 		upgrade_back.guiTexture.pixelInset = fixedBackInset;
 		
 			for (var i=0; i < buttons.Length; i++) 
 			{
 			
-				float fixX = positions_buttons[i] + upgrade_back.guiTexture.pixelInset.x;
 				Rect buttonInset = buttons[i].guiTexture.pixelInset;
-				buttonInset.x = fixX;
+				buttonInset.x = positions_buttons[i] + upgrade_back.guiTexture.pixelInset.x;
 				buttons[i].guiTexture.pixelInset = buttonInset;
 			}
 			for (var j=0; j < prices.Length; j++) 
 			{
-				float fixX = positions_prices[j] + upgrade_back.guiTexture.pixelInset.x;
 				Vector2 priceOffset = prices[j].guiText.pixelOffset;
-				priceOffset.x = fixX;
+				priceOffset.x = positions_prices[j] + upgrade_back.guiTexture.pixelInset.x;
 				prices[j].guiText.pixelOffset = priceOffset;
 			}
 	}
 	
 	public virtual void Scrolling(float x)
 	{
-		float dist = guiTexture.pixelInset.x;
-		float slideValue = Mathf.Lerp(dist, x, 0.25f);
 		Rect inset = guiTexture.pixelInset;
-		inset.x = slideValue;
+		inset.x = Mathf.Lerp(guiTexture.pixelInset.x, x, 0.25f);
 		guiTexture.pixelInset = inset;
 	}
 }
